@@ -922,7 +922,7 @@ public class EndGameUI : MonoBehaviour
                 SaveManager.singleton._videoEndLevel++;
                 SaveManager.singleton._videoEndLevelInter30++;
 
-                SaveManager.singleton._personalTimeOftheLevel[_informationContainer.GetComponent<PersonalisationInformation>()._lastLevelPlayedID - 1] =(int) R.get.main.finalTimerLevel;
+                SaveManager.singleton._personalTimeOftheLevel[_informationContainer.GetComponent<PersonalisationInformation>()._lastLevelPlayedID] =(int) R.get.main.finalTimerLevel;
 
                 AnalyticsData._actualLevelName = string.Empty + Application.loadedLevelName;
                 GetComponent<CustomTracking>().DeathByLevel();

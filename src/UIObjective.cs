@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class UIObjective : MonoBehaviour {
+	public UILabel labelObjective;
+	public UISprite checkYes;
+	public UISprite checkNo;
+}
