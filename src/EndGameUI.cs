@@ -1360,7 +1360,7 @@ public class EndGameUI : MonoBehaviour
             CancelInvoke("AdValue");
             R.get.main.totalCupcake = _cupcakesCollected * 2;
             _scoreCupcakesLabel.text = string.Empty + R.get.main.totalCupcake;
-            SaveManager.singleton._totalCupcakes += R.get.main.totalCupcake;
+            SaveManager.singleton._totalCupcakes += _cupcakesCollected;
             SaveManager.singleton._minutesPourAd = DateTime.Now;
         }
     }

@@ -376,6 +376,7 @@ public class Loterie : MonoBehaviour
 
                         save.SaveGame();
                         unlocks.DoUnlockCheck();
+                        tabProba.Clear();
 
                         if (unlocks._lockedHats.Count >= 1)
                         {
@@ -422,6 +423,7 @@ public class Loterie : MonoBehaviour
 
                         save.SaveGame();
                         unlocks.DoUnlockCheck();
+                        tabProba.Clear();
 
                         if (unlocks._lockedCharacters.Count >= 1)
                         {
@@ -468,6 +470,7 @@ public class Loterie : MonoBehaviour
 
                         save.SaveGame();
                         unlocks.DoUnlockCheck();
+                        tabProba.Clear();
 
                         if (unlocks._lockedCharacters.Count >= 1)
                         {
@@ -578,6 +581,7 @@ public class Loterie : MonoBehaviour
                         SaveManager.singleton._newTrickUnlockedID = persoInfo._listOfTricksSelected.Count;
                         save.SaveGame();
                         unlocks.DoUnlockCheck();
+                        tabProba.Clear();
 
                         if (unlocks._lockedCharacters.Count >= 1)
                         {

@@ -11,7 +11,7 @@ public abstract class Play : IDisposable
 {
     readonly string _prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 
-    protected Play() { Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", _prefs); }
+    protected Play() { Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", _prefs); Lang.currentLang = "en"; }
 
     public void Dispose() { File.Delete(_prefs); }
 
