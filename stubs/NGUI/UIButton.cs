@@ -4,7 +4,7 @@ using UnityEngine;
 public class UIButton : MonoBehaviour
 {
     public GameObject tweenTarget;
-    string mNormalSprite, mHoverSprite, mPressedSprite, mDisabledSprite;
+    string mNormalSprite, mHoverSprite;
     bool mIsEnabled = true;
 
     UISprite sprite
@@ -19,8 +19,6 @@ public class UIButton : MonoBehaviour
         set { mNormalSprite = value; Show(); }
     }
     public string hoverSprite { get { return mHoverSprite; } set { mHoverSprite = value; } }
-    public string pressedSprite { get { return mPressedSprite; } set { mPressedSprite = value; } }
-    public string disabledSprite { get { return mDisabledSprite; } set { mDisabledSprite = value; Show(); } }
 
     public bool isEnabled
     {
@@ -33,7 +31,6 @@ public class UIButton : MonoBehaviour
         UISprite s = sprite;
         if (s == null) return;
         if (string.IsNullOrEmpty(mNormalSprite) && mIsEnabled == false) mNormalSprite = s.spriteName;
-        string name = mIsEnabled ? mNormalSprite : mDisabledSprite;
-        if (!string.IsNullOrEmpty(name)) s.spriteName = name;
+        if (mIsEnabled && !string.IsNullOrEmpty(mNormalSprite)) s.spriteName = mNormalSprite;
     }
 }

@@ -9,8 +9,6 @@ public abstract class UITweener : MonoBehaviour
     float mFactor, mWait;
     bool mStarted;
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
     protected virtual void OnEnable() { if (mFactor >= 1f) { mFactor = 0f; mStarted = false; } }
     protected void OnDisable() { mStarted = false; }
     protected void Start() { DoUpdate(); }

@@ -216,7 +216,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines and Invoke ----
-        internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine, string method)
+        internal static Coroutine StartCo(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
             if (mb._destroyed || !mb._gameObject._inScene || !mb._gameObject.activeInHierarchy)
@@ -224,7 +224,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { _owner = mb, _root = routine, _method = method };
+            var co = new Coroutine { _owner = mb, _root = routine };
             co._stack.Add(routine);
             _coroutines.Add(co);
             Advance(co);
@@ -286,10 +286,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour mb, string name)
         {
             foreach (var i in _invokes) if (i.mb == (object)mb && (name == null || i.name == name)) i.dead = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string name)
-        {
-            return _invokes.Any(i => !i.dead && i.mb == (object)mb && (name == null || i.name == name));
         }
 
         static void RunInvokes()

@@ -28,21 +28,16 @@ namespace UnityEngine
     {
         static readonly List<Touch> _nextTouches = new List<Touch>();
         static readonly Dictionary<int, Vector2> _lastTouch = new Dictionary<int, Vector2>();
-        static readonly HashSet<KeyCode> _nextKeys = new HashSet<KeyCode>(), _down = new HashSet<KeyCode>(), _held = new HashSet<KeyCode>(), _up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> _nextKeys = new HashSet<KeyCode>(), _down = new HashSet<KeyCode>();
         static Touch[] _touches = new Touch[0];
-        static bool _nextDown, _nextUp, _mouseDown, _mouseUp, _mouseHeld;
+        static bool _nextDown, _nextUp, _mouseDown, _mouseUp;
         static Vector3 _nextMouse;
 
         public static Vector3 mousePosition { get; private set; }
         public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
-        public static int touchCount { get { return _touches.Length; } }
-        public static Touch GetTouch(int index) { return _touches[index]; }
-        public static bool GetMouseButton(int button) { return button == 0 && _mouseHeld; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && _mouseDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && _mouseUp; }
         public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return _held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return _up.Contains(key); }
 
         // A touch of the first finger also moves the mouse and presses or releases its button, as on a phone.
         internal static void AddTouch(float x, float y, TouchPhase phase)
@@ -71,13 +66,8 @@ namespace UnityEngine
             _nextTouches.Clear();
             mousePosition = _nextMouse;
             _mouseDown = _nextDown; _mouseUp = _nextUp;
-            if (_nextDown) _mouseHeld = true;
-            if (_nextUp) _mouseHeld = false;
             _nextDown = _nextUp = false;
-            _up.Clear(); _up.UnionWith(_held);
             _down.Clear(); _down.UnionWith(_nextKeys);
-            _held.Clear(); _held.UnionWith(_nextKeys);
-            _up.ExceptWith(_held);
             _nextKeys.Clear();
         }
         internal static void EndFrame()
@@ -88,9 +78,9 @@ namespace UnityEngine
         }
         internal static void ResetAll()
         {
-            _nextTouches.Clear(); _lastTouch.Clear(); _nextKeys.Clear(); _down.Clear(); _held.Clear(); _up.Clear();
+            _nextTouches.Clear(); _lastTouch.Clear(); _nextKeys.Clear(); _down.Clear();
             _touches = new Touch[0];
-            _nextDown = _nextUp = _mouseDown = _mouseUp = _mouseHeld = false;
+            _nextDown = _nextUp = _mouseDown = _mouseUp = false;
             _nextMouse = Vector3.zero; mousePosition = Vector3.zero;
         }
     }
@@ -104,7 +94,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public static Camera main
         {
@@ -125,12 +114,6 @@ namespace UnityEngine
             float u = UnitsPerPixel;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * u, c.y + (p.y - Screen.height / 2f) * u, c.z + p.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            var c = transform.position;
-            float u = UnitsPerPixel;
-            return u == 0f ? Vector3.zero : new Vector3((p.x - c.x) / u + Screen.width / 2f, (p.y - c.y) / u + Screen.height / 2f, p.z - c.z);
-        }
         public Ray ScreenPointToRay(Vector3 p)
         {
             var w = ScreenToWorldPoint(new Vector3(p.x, p.y, 0f));
@@ -141,7 +124,7 @@ namespace UnityEngine
     public static class Time
     {
         internal const float Frame = 1f / 30f;
-        internal static double _time, _unscaled;
+        internal static double _time;
         static int _frames;
         static float _timeScale = 1f;
 
@@ -149,12 +132,9 @@ namespace UnityEngine
         public static float deltaTime { get { return Frame * _timeScale; } }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledDeltaTime { get { return Frame; } }
-        public static float time { get { return (float)_time; } }
-        public static float unscaledTime { get { return (float)_unscaled; } }
-        public static float realtimeSinceStartup { get { return (float)_unscaled; } }
         public static int frameCount { get { return _frames; } }
 
-        internal static void BeginFrame() { _frames++; _time += (double)Frame * _timeScale; _unscaled += Frame; }
-        internal static void ResetAll() { _time = _unscaled = 0; _frames = 0; _timeScale = 1f; }
+        internal static void BeginFrame() { _frames++; _time += (double)Frame * _timeScale; }
+        internal static void ResetAll() { _time = 0; _frames = 0; _timeScale = 1f; }
     }
 }

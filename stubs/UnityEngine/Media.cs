@@ -56,10 +56,8 @@ namespace UnityEngine
         [NonSerialized] double _since;
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
         public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, "play", !float.IsNegativeInfinity(normalizedTime)); }
         public void CrossFade(string stateName, float transitionDuration) { Enter(stateName, "crossfade", false); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Enter(stateName, "crossfade", false); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(_state, (float)((Time._time - _since) * speed)); }
 
         // Replaying the state already playing does nothing unless a time is given, as in Unity.
@@ -80,11 +78,8 @@ namespace UnityEngine
 
         public bool isPlaying { get { return _state == 1; } }
         public void Play() { Set(true, 1); }
-        public void Play(bool withChildren) { Set(withChildren, 1); }
         public void Stop() { Set(true, 0); }
-        public void Stop(bool withChildren) { Set(withChildren, 0); }
         public void Pause() { Set(true, 2); }
-        public void Pause(bool withChildren) { Set(withChildren, 2); }
 
         void Set(bool withChildren, int to)
         {
@@ -97,24 +92,16 @@ namespace UnityEngine
         }
     }
 
-    public class Material : Object
-    {
-        public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { color = source.color; name = source.name; }
-    }
+    public class Material : Object { }
 
     public class Renderer : Behaviour
     {
         int _sortingOrder;
-        Material _material;
         public int sortingOrder
         {
             get { return _sortingOrder; }
             set { if (_sortingOrder != value) Engine.Say("[render] " + Path + " sortingOrder " + value); _sortingOrder = value; }
         }
-        public Material material { get { return _material ?? (_material = new Material()); } set { _material = value; } }
-        public Material sharedMaterial { get { return material; } set { _material = value; } }
     }
 
 
@@ -130,7 +117,6 @@ namespace UnityEngine
     public static class GUI
     {
         static readonly Dictionary<string, string> _shown = new Dictionary<string, string>();
-        public static void Label(Rect position, string text) { Label(position, text, null); }
         // OnGUI runs every frame: a label is said only when its text changes.
         public static void Label(Rect position, string text, GUIStyle style)
         {
@@ -172,7 +158,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) { return Engine.Load(path, typeof(Object)); }
-        public static Object Load(string path, Type systemTypeInstance) { return Engine.Load(path, systemTypeInstance); }
         public static T Load<T>(string path) where T : Object { return (T)Engine.Load(path, typeof(T)); }
     }
 }

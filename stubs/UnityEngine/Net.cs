@@ -10,19 +10,15 @@ namespace UnityEngine
         readonly string _hex;
         Hash128(string hex) { _hex = hex; }
         public static Hash128 Parse(string hashString) { return new Hash128((hashString ?? "").Trim().ToLowerInvariant()); }
-        public bool isValid { get { return !string.IsNullOrEmpty(_hex) && _hex.Trim('0').Length > 0; } }
         public bool Equals(Hash128 o) { return ToString() == o.ToString(); }
         public override bool Equals(object o) { return o is Hash128 h && Equals(h); }
         public override int GetHashCode() { return ToString().GetHashCode(); }
-        public static bool operator ==(Hash128 a, Hash128 b) { return a.Equals(b); }
-        public static bool operator !=(Hash128 a, Hash128 b) { return !a.Equals(b); }
         public override string ToString() { return string.IsNullOrEmpty(_hex) ? "00000000000000000000000000000000" : _hex; }
     }
 
     public static class Caching
     {
         static readonly HashSet<string> _cached = new HashSet<string>();
-        public static bool ready { get { return true; } }
         // Unity keys the cache by the bundle's file name, so "scenesm2m3" matches ".../scenesm2m3".
         public static bool IsVersionCached(string url, Hash128 hash) { return _cached.Contains(NameOf(url) + "#" + hash); }
         public static bool CleanCache() { _cached.Clear(); Engine.Say("[cache] clean"); return true; }
@@ -40,7 +36,6 @@ namespace UnityEngine
         internal static readonly System.Collections.Generic.List<AssetBundle> _loaded = new System.Collections.Generic.List<AssetBundle>();
         internal AssetBundle(string name) { this.name = name; _loaded.Add(this); }
         internal static void UnloadAll() { foreach (var b in _loaded) b._destroyed = true; _loaded.Clear(); }
-        public void Unload(bool unloadAllLoadedObjects) { _destroyed = true; }
     }
 
     public class WWW : CustomYieldInstruction, IDisposable
@@ -52,10 +47,8 @@ namespace UnityEngine
         readonly int _start, _frames;
         bool _resolved;
         string _error;
-        byte[] _bytes;
         AssetBundle _bundle;
 
-        public WWW(string url) : this(url, false, default(Hash128)) { }
         WWW(string url, bool cache, Hash128 hash)
         {
             _url = url; _cache = cache; _hash = hash;
@@ -64,11 +57,9 @@ namespace UnityEngine
         }
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url, true, hash); }
 
-        public string url { get { return _url; } }
         public bool isDone { get { if (Time.frameCount - _start < _frames) return false; Resolve(); return true; } }
         public float progress { get { return isDone ? 1f : Mathf.Clamp01((Time.frameCount - _start) / (float)_frames); } }
         public string error { get { return isDone ? _error : null; } }
-        public byte[] bytes { get { return isDone ? _bytes : null; } }
         public AssetBundle assetBundle { get { return isDone ? _bundle : null; } }
         public override bool keepWaiting { get { return !isDone; } }
         public void Dispose() { }
@@ -91,7 +82,6 @@ namespace UnityEngine
                 if (!File.Exists(path)) _error = "Couldn't open file " + path;
                 else
                 {
-                    _bytes = File.ReadAllBytes(path);
                     _bundle = new AssetBundle(name);
                     if (_cache) Caching.Add(_url, _hash);
                 }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's Object and the inspector attributes (UnityEngine): not the engine, just enough for the scripts to run.
 using System;
-using System.Collections.Generic;
 using System.Threading;
 
 namespace UnityEngine
@@ -13,7 +12,6 @@ namespace UnityEngine
         string _name = "";
 
         public virtual string name { get { return _name; } set { _name = value; } }
-        public int GetInstanceID() { return _id; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
         public override int GetHashCode() { return _id; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && _destroyed; }
@@ -37,11 +35,8 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Engine.Clone(original, null, default(Quaternion), null, false); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Engine.Clone(original, null, default(Quaternion), parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Engine.Clone(original, null, default(Quaternion), parent, instantiateInWorldSpace); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
@@ -49,25 +44,6 @@ namespace UnityEngine
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go._dontDestroy = true;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type)
-        {
-            var all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var found = new List<Object>();
-            foreach (var go in Engine.Objects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) found.Add(go);
-                foreach (var c in go._components) if (!c._destroyed && type.IsInstanceOfType(c)) found.Add(c);
-            }
-            return found.ToArray();
         }
     }
 
@@ -77,7 +53,6 @@ namespace UnityEngine
     public class SpaceAttribute : Attribute
     {
         public readonly float height;
-        public SpaceAttribute() { height = 8f; }
         public SpaceAttribute(float height) { this.height = height; }
     }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]

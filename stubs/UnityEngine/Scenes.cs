@@ -1,7 +1,6 @@
 // Stand-in for Unity's Application, SceneManager and PlayerPrefs (UnityEngine): scenes from the host's builders, prefs in a file; not the engine.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -13,15 +12,12 @@ namespace UnityEngine
     public static class Application
     {
         public static void LoadLevel(string name) { Engine.QueueLoad(name, null); }
-        public static void LoadLevel(int index) { Engine.QueueLoad(Engine.SceneName(index), null); }
         public static AsyncOperation LoadLevelAsync(string levelName) { var op = new AsyncOperation(); Engine.QueueLoad(levelName, op); return op; }
         public static AsyncOperation LoadLevelAsync(int index) { return LoadLevelAsync(Engine.SceneName(index)); }
         public static string loadedLevelName { get { return Engine._scene; } }
         public static int loadedLevel { get { return Engine._buildIndex.IndexOf(Engine._scene); } }
-        public static bool isPlaying { get { return true; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static void OpenURL(string url) { Engine.Say("[url] " + url); }
-        public static void Quit() { Engine.Say("[app] quit"); }
 
         // The phone's language: the LANG variable (fr_FR.UTF-8 -> French); English when unset or unknown.
         public static SystemLanguage systemLanguage
@@ -77,15 +73,10 @@ namespace UnityEngine
 
         internal static void Reload() { _data = null; }
 
-        public static void SetInt(string key, int value) { Put(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Put(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Put(key, 's', value ?? ""); }
-        public static int GetInt(string key, int defaultValue = 0) { return Get(key, 'i', out var v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, 'f', out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Get(key, 's', out var v) ? v : defaultValue; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
 
         public static void Save()
         {
@@ -121,21 +112,8 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
-        public string name { get; private set; }
-        public int buildIndex { get; private set; }
-        public bool isLoaded { get { return true; } }
-        public bool IsValid() { return true; }
-    }
-
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Application.LoadLevel(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Application.LoadLevel(sceneBuildIndex); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return Application.LoadLevelAsync(sceneName); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Application.LoadLevelAsync(sceneBuildIndex); }
-        public static Scene GetActiveScene() { return new Scene(Application.loadedLevelName, Application.loadedLevel); }
     }
 }

@@ -11,21 +11,14 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     public static class Advertisement
     {
         // What every shown video reports; only tests change it (Engine.Reset sets it back to Finished).
         public static ShowResult TestResult = ShowResult.Finished;
-        public static bool isInitialized { get { return true; } }
-        public static bool isSupported { get { return true; } }
-        public static void Initialize(string gameId, bool testMode = false) { }
-        public static bool IsReady() { return true; }
         public static bool IsReady(string placementId) { return true; }
-        public static void Show() { Show(null, null); }
         public static void Show(string placementId) { Show(placementId, null); }
-        public static void Show(ShowOptions options) { Show(null, options); }
         public static void Show(string placementId, ShowOptions options)
         {
             var result = TestResult;
@@ -43,7 +36,6 @@ namespace UnityEngine.Analytics
     {
         public static readonly List<(string name, Dictionary<string, object> data)> SentEvents = new List<(string name, Dictionary<string, object> data)>();
 
-        public static AnalyticsResult CustomEvent(string customEventName) { return CustomEvent(customEventName, null); }
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             var data = eventData == null ? new Dictionary<string, object>() : new Dictionary<string, object>(eventData);
@@ -120,5 +112,5 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-    public class Text : Behaviour { public string text; }
+    public class Text : Behaviour { }
 }
