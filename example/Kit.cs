@@ -72,6 +72,28 @@ public static class Kit
         return b;
     }
 
+    // An NGUI tween as scenes hold them: disabled until a script enables it, the object at its start.
+    public static TweenScale ScaleTween(string path, Vector3 from, Vector3 to, float duration)
+    {
+        var t = Add<TweenScale>(path);
+        t.from = from;
+        t.to = to;
+        t.duration = duration;
+        t.enabled = false;
+        t.transform.localScale = from;
+        return t;
+    }
+
+    public static TweenAlpha AlphaTween(string path, float from, float to, float duration)
+    {
+        var t = Add<TweenAlpha>(path);
+        t.from = from;
+        t.to = to;
+        t.duration = duration;
+        t.enabled = false;
+        return t;
+    }
+
     public static void Camera()
     {
         var cam = Add<UnityEngine.Camera>("Main Camera");

@@ -86,7 +86,7 @@ public static class LevelScene
         menu.labelCupcake = Kit.Label(H + "LabelCupcake", "0");
         menu._labelCupackeGB = At(H + "LabelCupcake", -480f, 253f);
         Kit.Sprite(H + "LabelCupcake/Cupcake", "cupcake");
-        Scale(H + "LabelCupcake/Cupcake", Vector3.one, Vector3.one * 1.4f, 0.15f);
+        Kit.ScaleTween(H + "LabelCupcake/Cupcake", Vector3.one, Vector3.one * 1.4f, 0.15f);
         Kit.Add<ParticleSystem>(H + "LabelCupcake/cupcakeUIFX");
         menu.labelTimerLevel = Kit.Label(H + "LabelTimer", "0:00");
         menu.labelScore = Kit.Label(H + "LabelScore");
@@ -184,12 +184,8 @@ public static class LevelScene
         Kit.Add<LoadScenes>(U + "EndLevelUI")._bundlesURL = Kit.BundlesUrl;
         Kit.Add<CustomTracking>(U + "EndLevelUI");
         Kit.Sprite(E + "Background", "black").alpha = 0f;
-        var fade = Kit.Add<TweenAlpha>(E + "Background");
-        fade.from = 0f;
-        fade.to = 0.8f;
-        fade.duration = 0.3f;
-        fade.enabled = false;
-        Scale(E + "WinnerAngelo", Vector3.zero, Vector3.one, 0.4f);
+        Kit.AlphaTween(E + "Background", 0f, 0.8f, 0.3f);
+        Kit.ScaleTween(E + "WinnerAngelo", Vector3.zero, Vector3.one, 0.4f);
         var slide = Kit.Add<TweenPosition>(E + "WinnerAngelo");
         slide.from = new Vector3(-1400f, -120f, -182f);
         slide.to = new Vector3(-420f, -120f, -182f);
@@ -197,11 +193,11 @@ public static class LevelScene
         slide.enabled = false;
         slide.transform.localPosition = slide.from;
         Kit.Label(E + "TypeOfMenuName");
-        Scale(E + "TypeOfMenuName", Vector3.zero, Vector3.one, 0.3f);
-        Scale(E + "ScorePanel", Vector3.zero, Vector3.one, 0.3f).delay = 0.1f;
+        Kit.ScaleTween(E + "TypeOfMenuName", Vector3.zero, Vector3.one, 0.3f);
+        Kit.ScaleTween(E + "ScorePanel", Vector3.zero, Vector3.one, 0.3f).delay = 0.1f;
         Kit.Label(E + "ScorePanel/Label", "0");
         Kit.Label(E + "ScorePanel/HighScoreLabel", "0");
-        Scale(E + "CupcakesAndTimePanel", Vector3.zero, Vector3.one, 0.3f).delay = 0.2f;
+        Kit.ScaleTween(E + "CupcakesAndTimePanel", Vector3.zero, Vector3.one, 0.3f).delay = 0.2f;
         Kit.Sprite(E + "CupcakesAndTimePanel/Cupcakes", "cupcake");
         Kit.Label(E + "CupcakesAndTimePanel/Cupcakes/Label", "0");
         Kit.Sprite(E + "CupcakesAndTimePanel/Timer", "timer").alpha = 0f;
@@ -217,7 +213,7 @@ public static class LevelScene
         }
         Kit.Go(E + "CupcakesAndTimePanel/panelArrow");
         end._cupcakesZone = Kit.Go(E + "CupcakesZone");
-        Scale(E + "ObjectivesPanel", Vector3.zero, Vector3.one, 0.3f).delay = 0.3f;
+        Kit.ScaleTween(E + "ObjectivesPanel", Vector3.zero, Vector3.one, 0.3f).delay = 0.3f;
         for (int i = 1; i <= 3; i++)
         {
             string p = E + "ObjectivesPanel/Objectif" + i + "/";
@@ -225,12 +221,8 @@ public static class LevelScene
             Kit.Label(p + "Label");
             Kit.Sprite(star, "star_disabled");
             Kit.Sprite(star + "/Star", "star");
-            var glow = Kit.Add<TweenAlpha>(star + "/Star");
-            glow.from = 0f;
-            glow.to = 1f;
-            glow.duration = 0.3f;
-            glow.enabled = false;
-            Scale(star + "/Star", Vector3.one * 2f, Vector3.one, 0.3f).transform.localScale = Vector3.one;
+            Kit.AlphaTween(star + "/Star", 0f, 1f, 0.3f);
+            Kit.ScaleTween(star + "/Star", Vector3.one * 2f, Vector3.one, 0.3f).transform.localScale = Vector3.one;
             if (i > 1) { Kit.Sprite(p + "EasyStar", "star_easy").transform.localScale = Vector3.zero; Kit.Label(p + "EasyStar/Label"); }
         }
         string[] buttons = { "NextLevel", "Home", "ReplayWin", "Replay", "HighScore", "Gift" };
@@ -271,16 +263,5 @@ public static class LevelScene
     {
         go.transform.localPosition = new Vector3(x, y, 0f);
         return go;
-    }
-
-    static TweenScale Scale(string path, Vector3 from, Vector3 to, float duration)
-    {
-        var t = Kit.Add<TweenScale>(path);
-        t.from = from;
-        t.to = to;
-        t.duration = duration;
-        t.enabled = false;
-        t.transform.localScale = from;
-        return t;
     }
 }

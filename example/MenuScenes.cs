@@ -36,24 +36,13 @@ public static class MenuScenes
 
     static TweenScale TScale(string path, float from, float to, float duration = 0.25f)
     {
-        var t = Kit.Add<TweenScale>(path);
-        t.from = Vector3.one * from;
-        t.to = Vector3.one * to;
-        t.duration = duration;
-        t.enabled = false;
-        t.transform.localScale = t.from;
-        return t;
+        return Kit.ScaleTween(path, Vector3.one * from, Vector3.one * to, duration);
     }
 
     static TweenAlpha TAlpha(string path, float from, float to, float duration = 0.25f)
     {
         Kit.Add<UISprite>(path).alpha = from;
-        var t = Kit.Add<TweenAlpha>(path);
-        t.from = from;
-        t.to = to;
-        t.duration = duration;
-        t.enabled = false;
-        return t;
+        return Kit.AlphaTween(path, from, to, duration);
     }
 
     static UIPanel LoadingScreen(string root)

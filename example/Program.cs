@@ -95,7 +95,8 @@ public static class Host
         throw new Exception("no " + t.Name + " in scene " + Application.loadedLevelName);
     }
 
-    static GameObject Find(string path)
+    // The object at the end of that path, active or not (as `show` and a button's ARG find it).
+    public static GameObject Find(string path)
     {
         string p = "/" + path.Trim('/');
         return Engine.Objects().FirstOrDefault(go => ("/" + PathOf(go.transform)).EndsWith(p))

@@ -28,9 +28,7 @@ public abstract class Play : IDisposable
 
     protected void Run(params string[] commands) { foreach (var c in commands) Do(c); }
 
-    protected static T Get<T>(string path) where T : Component { return Engine.Objects().First(g => Path0(g.transform).EndsWith("/" + path)).GetComponent<T>(); }
-
-    static string Path0(Transform t) { return (t.parent == null ? "" : Path0(t.parent)) + "/" + t.name; }
+    protected static T Get<T>(string path) where T : Component { return Host.Find(path).GetComponent<T>(); }
 
     protected static bool Said(string part) { return Engine.Said.Any(l => l.Contains(part)); }
 
