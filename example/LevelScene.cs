@@ -123,7 +123,7 @@ public static class LevelScene
             ui.checkYes = Kit.Sprite(p + "CheckYes", "check_yes");
             ui.checkNo = Kit.Sprite(p + "CheckNo", "check_no");
             Kit.Sprite(p + "BackChecker", "star");
-            if (i > 1) { Kit.Sprite(p + "BackCheckerEasy", "star_easy").transform.localScale = Vector3.zero; Kit.Label(p + "BackCheckerEasy/Label"); }
+            if (i > 1) { Kit.Sprite(p + "BackCheckerEasy", "star_easy").transform.localScale = Vector3.zero; Kit.Label(p + "BackCheckerEasy"); }
             ui.transform.localPosition = new Vector3(0f, 260f - 130f * i, 0f);
             panels[i - 1] = ui;
         }

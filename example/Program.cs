@@ -95,11 +95,12 @@ public static class Host
         throw new Exception("no " + t.Name + " in scene " + Application.loadedLevelName);
     }
 
-    // The object at the end of that path, active or not (as `show` and a button's ARG find it).
+    // The object at that whole path, else the first at the end of it, active or not (as `show` and a button's ARG find it).
     public static GameObject Find(string path)
     {
-        string p = "/" + path.Trim('/');
-        return Engine.Objects().FirstOrDefault(go => ("/" + PathOf(go.transform)).EndsWith(p))
+        string p = path.Trim('/');
+        return Engine.Objects().FirstOrDefault(go => PathOf(go.transform) == p)
+            ?? Engine.Objects().FirstOrDefault(go => ("/" + PathOf(go.transform)).EndsWith("/" + p))
             ?? throw new Exception("nothing at " + path);
     }
 
@@ -161,7 +162,7 @@ public static class Host
         var go = Find(path);
         var t = go.transform;
         string s = PathOf(t) + ": " + (go.activeInHierarchy ? "active" : "inactive")
-            + " pos " + V(t.localPosition) + " scale " + V(t.localScale);
+            + " pos " + V(t.localPosition) + " rot " + V(t.localEulerAngles) + " scale " + V(t.localScale);
         var label = go.GetComponent<UILabel>();
         if (label != null) s += " text \"" + label.text + "\"";
         var sprite = go.GetComponent<UISprite>();
@@ -186,5 +187,6 @@ public static class Program
             var answer = Host.Do(line);
             if (answer != null) Console.WriteLine(answer);
         }
+        Engine.Pause();
     }
 }

@@ -36,8 +36,8 @@ public static class HeartsBehaviour
         SaveManager save = SaveManager.singleton;
         if (save._hasInfiniteLifes) return;
         Update();
+        if (save._heartsCount == _maxHearts) save._minutesPourAdHearts = DateTime.Now;
         if (save._heartsCount > 0) save._heartsCount--;
-        save._minutesPourAdHearts = DateTime.Now;
         Update();
     }
 

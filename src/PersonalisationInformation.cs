@@ -13,6 +13,13 @@ public class PersonalisationInformation : MonoBehaviour
     void OnLevelWasLoaded(int level)
     {
         Update();
+        if (Application.loadedLevelName != "Selection") return;
+        // The inventory opens on the panel of the button that led there.
+        UIChangeMenu menu = GameObject.Find("UI Root").GetComponent<UIChangeMenu>();
+        if (_typeOfInventory == "Characters") menu.ChooseChars();
+        else if (_typeOfInventory == "Hats") menu.ChooseHats();
+        else if (_typeOfInventory == "Skates") menu.ChooseSkates();
+        else if (_typeOfInventory == "Tricks") menu.ChooseTricks();
     }
 
     void Update()

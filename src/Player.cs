@@ -134,7 +134,7 @@ public class Player : MonoBehaviour {
 
 	bool Playing()
 	{
-		return _started && state != "crash" && state != "end";
+		return _started && state != "crash" && state != "end" && !R.get._endGameUI._paused;
 	}
 
 	bool InAir()
@@ -147,7 +147,7 @@ public class Player : MonoBehaviour {
 	{
 		if (!_started)
 		{
-			if (_menu == null || !_menu.onWaitAfterObjectives)
+			if (_menu == null || !_menu.onWaitAfterObjectives || R.get._endGameUI._paused)
 				return;
 			StartLevel();
 		}

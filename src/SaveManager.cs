@@ -39,6 +39,13 @@ public class SaveManager : MonoBehaviour
         HeartsBehaviour.Update();
     }
 
+    // A phone game is saved when the player leaves it: Unity pauses the app as it goes to the background.
+    void OnApplicationPause(bool pause)
+    {
+        if (pause)
+            SaveGame();
+    }
+
     void Defaults()
     {
         _levelObjectifs = new Dictionary<string, List<bool>>();
@@ -48,12 +55,31 @@ public class SaveManager : MonoBehaviour
         _personalHighScoreOftheLevel = new List<int>(new int[_levelsCount + 1]);
         _personalTimeOftheLevel = new List<int>(new int[_levelsCount + 1]);
         _giftParLevelCollected = new List<bool>(new bool[_levelsCount + 1]);
-        _totalCupcakes = 0; _maxLevelUnlocked = 1; _lastLevelUnlockedStars = 1; _tutoGetLola = 0; _lastDay = 0; _lastHour = 0;
-        _videoStartLevel = 0; _videoEndLevel = 0; _videoStartLevelInter30 = 0; _videoEndLevelInter30 = 0;
-        _gameMode = "hard"; _savedVersion = null;
-        _completeLevelUnlocked = false; _neverHavePlayedGame = false; _askedToDownloadM2M3Once = false; _askedToDownloadM4M5Once = false;
-        _askedForRating = false; _modeAutoPush = false; _doneRecupAdOnce = false; _donex2AdOnce = false; _likedFacebookPage = false; _hasInfiniteLifes = false;
-        _minutesPourAd = DateTime.MinValue; _minutesPourAdTricks = DateTime.MinValue; _minutesPourAdHearts = DateTime.Now;
+        _totalCupcakes = 0;
+        _maxLevelUnlocked = 1;
+        _lastLevelUnlockedStars = 1;
+        _tutoGetLola = 0;
+        _lastDay = 0;
+        _lastHour = 0;
+        _videoStartLevel = 0;
+        _videoEndLevel = 0;
+        _videoStartLevelInter30 = 0;
+        _videoEndLevelInter30 = 0;
+        _gameMode = "hard";
+        _savedVersion = null;
+        _completeLevelUnlocked = false;
+        _neverHavePlayedGame = false;
+        _askedToDownloadM2M3Once = false;
+        _askedToDownloadM4M5Once = false;
+        _askedForRating = false;
+        _modeAutoPush = false;
+        _doneRecupAdOnce = false;
+        _donex2AdOnce = false;
+        _likedFacebookPage = false;
+        _hasInfiniteLifes = false;
+        _minutesPourAd = DateTime.MinValue;
+        _minutesPourAdTricks = DateTime.MinValue;
+        _minutesPourAdHearts = DateTime.Now;
         _heartsCount = HeartsBehaviour._maxHearts;
     }
 
@@ -70,7 +96,9 @@ public class SaveManager : MonoBehaviour
         perso._enableFXSounds = true;
         perso._listOfTricksSelected = all._listOfTricks.FindAll(t => all._unlockedTricks.Contains(t._trickName));
         perso._listOfTricksSelected.Sort((a, b) => a._position.CompareTo(b._position));
-        Achievement._cupcakesCount = 0; Achievement._perfectsCount = 0; Achievement._lotteryCount = 0;
+        Achievement._cupcakesCount = 0;
+        Achievement._perfectsCount = 0;
+        Achievement._lotteryCount = 0;
 
         SaveData d = null;
         if (PlayerPrefs.HasKey(_saveKey))
@@ -85,16 +113,30 @@ public class SaveManager : MonoBehaviour
             Restore(_personalHighScoreOftheLevel, d.personalHighScoreOftheLevel);
             Restore(_personalTimeOftheLevel, d.personalTimeOftheLevel);
             Restore(_giftParLevelCollected, d.giftParLevelCollected);
-            _totalCupcakes = d.cupcakes; _tutoGetLola = d.tutoGetLola; _lastDay = d.lastDay; _lastHour = d.lastHour;
-            _maxLevelUnlocked = Mathf.Max(1, d.maxLevelUnlocked); _lastLevelUnlockedStars = d.lastLevelUnlockedStars;
-            _videoStartLevel = d.videoStartLevel; _videoEndLevel = d.videoEndLevel;
-            _videoStartLevelInter30 = d.videoStartLevelInter30; _videoEndLevelInter30 = d.videoEndLevelInter30;
-            _completeLevelUnlocked = d.completeLevelUnlocked; _neverHavePlayedGame = d.neverHavePlayedGame;
-            _askedToDownloadM2M3Once = d.askedToDownloadM2M3Once; _askedToDownloadM4M5Once = d.askedToDownloadM2M3Once2;
+            _totalCupcakes = d.cupcakes;
+            _tutoGetLola = d.tutoGetLola;
+            _lastDay = d.lastDay;
+            _lastHour = d.lastHour;
+            _maxLevelUnlocked = Mathf.Max(1, d.maxLevelUnlocked);
+            _lastLevelUnlockedStars = d.lastLevelUnlockedStars;
+            _videoStartLevel = d.videoStartLevel;
+            _videoEndLevel = d.videoEndLevel;
+            _videoStartLevelInter30 = d.videoStartLevelInter30;
+            _videoEndLevelInter30 = d.videoEndLevelInter30;
+            _completeLevelUnlocked = d.completeLevelUnlocked;
+            _neverHavePlayedGame = d.neverHavePlayedGame;
+            _askedToDownloadM2M3Once = d.askedToDownloadM2M3Once;
+            _askedToDownloadM4M5Once = d.askedToDownloadM2M3Once2;
             if (!string.IsNullOrEmpty(d.gameMode)) _gameMode = d.gameMode;
-            _minutesPourAd = d.minutesPourAd; _minutesPourAdTricks = d.minutesPourAdTricks;
-            _donex2AdOnce = d._donex2AdOnce; _doneRecupAdOnce = d._doneRecupAdOnce; _modeAutoPush = d.modeAutoPush; _askedForRating = d.askedForRating;
-            _hasInfiniteLifes = d._hasInfiniteLifes; _savedVersion = d._savedVersion; _likedFacebookPage = d._likedFacebookPage;
+            _minutesPourAd = d.minutesPourAd;
+            _minutesPourAdTricks = d.minutesPourAdTricks;
+            _donex2AdOnce = d._donex2AdOnce;
+            _doneRecupAdOnce = d._doneRecupAdOnce;
+            _modeAutoPush = d.modeAutoPush;
+            _askedForRating = d.askedForRating;
+            _hasInfiniteLifes = d._hasInfiniteLifes;
+            _savedVersion = d._savedVersion;
+            _likedFacebookPage = d._likedFacebookPage;
             if (d._launchedHeartsForFirstTime)
             {
                 _heartsCount = d._heartsCount;
@@ -139,25 +181,47 @@ public class SaveManager : MonoBehaviour
         d.personalHighScoreOftheLevel = _personalHighScoreOftheLevel;
         d.personalTimeOftheLevel = _personalTimeOftheLevel;
         d.giftParLevelCollected = _giftParLevelCollected;
-        d.cupcakes = _totalCupcakes; d.tutoGetLola = _tutoGetLola; d.lastDay = _lastDay; d.lastHour = _lastHour;
-        d.maxLevelUnlocked = _maxLevelUnlocked; d.lastLevelUnlockedStars = _lastLevelUnlockedStars;
-        d.videoStartLevel = _videoStartLevel; d.videoEndLevel = _videoEndLevel;
-        d.videoStartLevelInter30 = _videoStartLevelInter30; d.videoEndLevelInter30 = _videoEndLevelInter30;
-        d.completeLevelUnlocked = _completeLevelUnlocked; d.neverHavePlayedGame = _neverHavePlayedGame;
-        d.askedToDownloadM2M3Once = _askedToDownloadM2M3Once; d.askedToDownloadM2M3Once2 = _askedToDownloadM4M5Once;
-        d.gameMode = _gameMode; d.minutesPourAd = _minutesPourAd; d.minutesPourAdTricks = _minutesPourAdTricks;
-        d._donex2AdOnce = _donex2AdOnce; d._doneRecupAdOnce = _doneRecupAdOnce; d.modeAutoPush = _modeAutoPush; d.askedForRating = _askedForRating;
-        d._hasInfiniteLifes = _hasInfiniteLifes; d._savedVersion = _savedVersion; d._likedFacebookPage = _likedFacebookPage;
-        d._launchedHeartsForFirstTime = true; d._heartsCount = _heartsCount; d._minutesPourAdHearts = _minutesPourAdHearts;
+        d.cupcakes = _totalCupcakes;
+        d.tutoGetLola = _tutoGetLola;
+        d.lastDay = _lastDay;
+        d.lastHour = _lastHour;
+        d.maxLevelUnlocked = _maxLevelUnlocked;
+        d.lastLevelUnlockedStars = _lastLevelUnlockedStars;
+        d.videoStartLevel = _videoStartLevel;
+        d.videoEndLevel = _videoEndLevel;
+        d.videoStartLevelInter30 = _videoStartLevelInter30;
+        d.videoEndLevelInter30 = _videoEndLevelInter30;
+        d.completeLevelUnlocked = _completeLevelUnlocked;
+        d.neverHavePlayedGame = _neverHavePlayedGame;
+        d.askedToDownloadM2M3Once = _askedToDownloadM2M3Once;
+        d.askedToDownloadM2M3Once2 = _askedToDownloadM4M5Once;
+        d.gameMode = _gameMode;
+        d.minutesPourAd = _minutesPourAd;
+        d.minutesPourAdTricks = _minutesPourAdTricks;
+        d._donex2AdOnce = _donex2AdOnce;
+        d._doneRecupAdOnce = _doneRecupAdOnce;
+        d.modeAutoPush = _modeAutoPush;
+        d.askedForRating = _askedForRating;
+        d._hasInfiniteLifes = _hasInfiniteLifes;
+        d._savedVersion = _savedVersion;
+        d._likedFacebookPage = _likedFacebookPage;
+        d._launchedHeartsForFirstTime = true;
+        d._heartsCount = _heartsCount;
+        d._minutesPourAdHearts = _minutesPourAdHearts;
         if (all != null)
         {
-            d._unlockedCharacters = all._unlockedCharacters; d._unlockedSkates = all._unlockedSkates;
-            d._unlockedHats = all._unlockedHats; d._unlockedTricks = all._unlockedTricks;
+            d._unlockedCharacters = all._unlockedCharacters;
+            d._unlockedSkates = all._unlockedSkates;
+            d._unlockedHats = all._unlockedHats;
+            d._unlockedTricks = all._unlockedTricks;
         }
         if (perso != null)
         {
-            d.scriptActualInfoPlayerSelPath = perso._playerSelectedPath; d.scriptActualInfoSkateSelPath = perso._skateSelectedPath;
-            d.scriptActualInfoHatSelPath = perso._hatSelectedPath; d.enableMusic = perso._enableMusic; d.enableFX = perso._enableFXSounds;
+            d.scriptActualInfoPlayerSelPath = perso._playerSelectedPath;
+            d.scriptActualInfoSkateSelPath = perso._skateSelectedPath;
+            d.scriptActualInfoHatSelPath = perso._hatSelectedPath;
+            d.enableMusic = perso._enableMusic;
+            d.enableFX = perso._enableFXSounds;
             d.listOfTricksSelected = perso._listOfTricksSelected;
         }
         d.langSelected = Lang.currentLang;

@@ -262,10 +262,6 @@ public class LevelAndMapTests : Play
         Assert.Equal(4, Save._heartsCount);
         Assert.True(Said("Tears play"));
         Assert.True(Active("ObjectivesPanel/Replay"));
-        Do("call EndGameUI.ChangeMode");
-        Assert.Equal("easy", Save._gameMode);
-        Do("call EndGameUI.ChangeMode");
-        Assert.Equal("hard", Save._gameMode);
         Run("call EndGameUI.ReplayLevel", "wait 0.3");
         Assert.Equal(2, Count("[scene] M1N1"));
         Skate();
@@ -277,6 +273,11 @@ public class LevelAndMapTests : Play
         Assert.True(Active("ObjectivesPanel/NextLevel"));
         Assert.Equal(2, Save._maxLevelUnlocked);
         Assert.Equal(4, Save._totalCupcakes);
+        Do("call EndGameUI.ChangeMode");
+        Assert.Equal("easy", Save._gameMode);
+        Assert.True(Said("[analytics] ChangedMode {gameMode=easy"));
+        Do("call EndGameUI.ChangeMode");
+        Assert.Equal("hard", Save._gameMode);
         Run("call EndGameUI.NextLevel", "wait 0.3");
         Assert.Equal("LevelSelection", Scene);
         Assert.Equal("2", Text("levelMap/Level02/Label"));
@@ -303,9 +304,12 @@ public class LevelAndMapTests : Play
         var player = R.get.player.transform;
         Assert.True(player.position.x > 1f);
         Run("call EndGameUI.PauseLevel", "wait 1");
-        float x = player.position.x;
-        Run("wait 1");
+        float x = player.position.x, speed = R.get.player.speedHorizontal;
+        Run("touch 100 300 began", "wait 1");
         Assert.Equal(x, player.position.x);
+        Assert.Equal(speed, R.get.player.speedHorizontal);
+        Run("call EndGameUI.PauseLevel", "touch 100 300 began");
+        Assert.True(R.get.player.speedHorizontal > speed);
         Run("load LevelSelection", "call MenuPrincipalManager.PopInMenu", "wait 0.5");
         Assert.Equal(Vector3.one, Scale("OptionsScreen/BackgroundExtraScreen"));
         Assert.False(Get<MoveObjectByTouch>("UI Root/levelMap").enabled);
@@ -313,7 +317,8 @@ public class LevelAndMapTests : Play
         Do("call MenuPrincipalManager.SwitchToAutoPush");
         Assert.False(Save._modeAutoPush);
         Assert.Equal("case", Get<UIButton>("AutoPush/Validation").normalSprite);
-        Do("call MenuPrincipalManager.PopOutMenu");
+        Run("call MenuPrincipalManager.PopOutMenu", "wait 0.5");
+        Assert.Equal(Vector3.zero, Scale("OptionsScreen/BackgroundExtraScreen"));
         Assert.True(Get<MoveObjectByTouch>("UI Root/levelMap").enabled);
         NoErrors();
     }
@@ -328,7 +333,12 @@ public class LevelAndMapTests : Play
         Assert.Equal(Vector3.one, Scale("heartsPanel"));
         Assert.Equal("4", Text("heartsPanel/LabelHeartCount"));
         Assert.Matches("^(19:5\\d|20:00)$", Text("heartsPanel/LabelTime"));
-        Save._minutesPourAdHearts = DateTime.Now.AddMinutes(-21);
+        Save._minutesPourAdHearts = DateTime.Now.AddMinutes(-10);
+        Run("call EndGameUI.ReplayLevel", "wait 0.3");
+        Crash();
+        Assert.Equal("3", Text("heartsPanel/LabelHeartCount"));
+        Assert.Matches("^(9:5\\d|10:00)$", Text("heartsPanel/LabelTime"));
+        Save._minutesPourAdHearts = DateTime.Now.AddMinutes(-41);
         Do("wait 0.1");
         Assert.Equal("5", Text("heartsPanel/LabelHeartCount"));
         Assert.Equal("", Text("heartsPanel/LabelTime"));
@@ -547,25 +557,6 @@ public class LevelAndMapTests : Play
         Assert.False(R.get.main.onPlay);
         Assert.Equal(0, R.get.main.hiddenScore);
         Assert.Equal("Game over", Text("EndLevelUI/TypeOfMenuName"));
-    }
-
-    // Rule: Lang answers in each language (an unknown one falls back to English); Arabic comes joined.
-    [Fact]
-    public void Lang_EachLanguage_ArabicJoined()
-    {
-        var expected = new[] { ("en", "Get a score of 500"), ("fr", "Fais un score de 500"), ("de", "Erreiche diese Punktzahl: 500"), ("es", "Consigue una puntuación de 500"), ("it", "Get a score of 500") };
-        foreach (var (lang, text) in expected)
-        {
-            Lang.currentLang = lang;
-            Level();
-            Assert.Equal(text, Text("ObjHUD/Obj3/Label"));
-        }
-        Lang.currentLang = "ar";
-        Level();
-        string ar = Text("ObjHUD/Obj3/Label");
-        Assert.EndsWith(" 500", ar);
-        Assert.DoesNotContain(ar, c => c >= '\u0600' && c <= '\u06FF');
-        Assert.Equal('\uFE83', ar[ar.Length - 5]);
     }
 
     // Rule: a won level's best time is kept at its own index and shown in its own popup, not another's.

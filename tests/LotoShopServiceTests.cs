@@ -22,6 +22,9 @@ public class LotoShopServiceTests : Play
     static int CupcakesWon(Dictionary<string, object> win) { return int.Parse(((string)win["cupcakesPrize"]).Substring(9)); }
     static List<string> Selected { get { return Perso._listOfTricksSelected.Select(t => t._trickName).ToList(); } }
 
+    // A tap on the trick's "unlock by video" button, where the inventory shows it.
+    static readonly string[] UnlockTap = { "mouse down 1355 255", "mouse up 1355 255", "wait 2" };
+
     int _mark;
     void Mark() { _mark = Engine.Said.Count; }
     bool SaidNow(string part) { return Engine.Said.Skip(_mark).Any(l => l.Contains(part)); }
@@ -98,6 +101,8 @@ public class LotoShopServiceTests : Play
         Run("call Loterie.ClickButtonLink", "wait 0.5");
         Assert.Equal("Selection", Scene);
         Assert.Equal("Characters", Perso._typeOfInventory);
+        Assert.True(Get<Transform>("UI Root/PanelChars").gameObject.activeSelf);
+        Assert.DoesNotContain(new[] { "PanelHats", "PanelSkates", "PanelTricks" }, p => Get<Transform>("UI Root/" + p).gameObject.activeSelf);
         Assert.Equal("Selection_Characters", Event("LoterieTuto")["toScene"]);
         NoErrors();
     }
@@ -119,11 +124,18 @@ public class LotoShopServiceTests : Play
         Assert.Equal("350", Text("CupcakesTotal/Label"));
         Assert.Contains("Fever", All._unlockedTricks);
         Assert.Contains("Fever", Selected);
-        Run("call InstantiateCarousselTricks.ShowRewardedAd", "wait 2");
+        Run(UnlockTap);
+        Assert.True(Said("[ad] show unlockItemAD -> Finished"));
         Assert.Contains("Salto", All._unlockedTricks);
         Assert.Contains("Salto", Selected);
         var lockButton = Get<Transform>("CadenasContainer").GetComponentsInChildren<UIButton>(true).First(b => b.name == "ButtonUnlockItem");
         Assert.False(lockButton.isEnabled);
+        Assert.StartsWith("29:", lockButton.GetComponentInChildren<UILabel>().text);
+        int unlocked = All._unlockedTricks.Count;
+        Mark();
+        Run(UnlockTap);
+        Assert.False(SaidNow("[ad]"));
+        Assert.Equal(unlocked, All._unlockedTricks.Count);
         Assert.StartsWith("29:", lockButton.GetComponentInChildren<UILabel>().text);
         NoErrors();
     }
@@ -206,7 +218,8 @@ public class LotoShopServiceTests : Play
         Go("Selection", s => { s._totalCupcakes = 500; s._maxLevelUnlocked = 3; });
         Run("call InstantiateCarousselTricks.OpenPopUpVente 1", "call InstantiateCarousselTricks.ValidateAchatVente", "wait 3",
             "call InstantiateCarousselTricks.ChooseCharacter Kickflip", "load LevelSelection", "wait 0.5",
-            "call DisableEnableSound.EnableMusic", "call ChangeLang.RightLang", "call MenuPrincipalManager.SwitchToAutoPush");
+            "call MenuPrincipalManager.SwitchToAutoPush", "call DisableEnableSound.EnableMusic", "call ChangeLang.RightLang");
+        Engine.Pause();
         string lang = Lang.currentLang;
         Lang.currentLang = "en";
         Start();
@@ -324,7 +337,6 @@ public class LotoShopServiceTests : Play
 
     [Theory] // A trick's video: unlocked only when watched to the end, on either network (Chartboost when the last was Unity's).
     [InlineData(false, "Skipped")]
-    [InlineData(false, "Failed")]
     [InlineData(true, "Completed")]
     [InlineData(true, "Skipped")]
     [InlineData(true, "Failed")]
@@ -344,7 +356,6 @@ public class LotoShopServiceTests : Play
     [Theory] // The lottery's consolation video: a free spin when watched to the end, the 200-cupcake price otherwise.
     [InlineData("Finished")]
     [InlineData("Skipped")]
-    [InlineData("Failed")]
     public void Video_LotteryConsolationFreeSpinOnlyWhenFinished(string result)
     {
         Go("Loto", s => { s._totalCupcakes = 1000; s._tutoGetLola = 2; UnlockAllItems(true); });

@@ -1,16 +1,12 @@
-// Stand-in for NGUI's UIButton: holds its state sprites and isEnabled, and shows them on its target's UISprite.
+// Stand-in for NGUI's UIButton: holds its state sprites and isEnabled, shows them on its UISprite, and switches its collider with isEnabled.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-    public GameObject tweenTarget;
     string mNormalSprite, mHoverSprite;
     bool mIsEnabled = true;
 
-    UISprite sprite
-    {
-        get { GameObject go = tweenTarget != null ? tweenTarget : gameObject; return go.GetComponent<UISprite>(); }
-    }
+    UISprite sprite { get { return GetComponent<UISprite>(); } }
 
     // The normal state shows normalSprite; while enabled the target sprite's current name is the normal one.
     public string normalSprite
@@ -23,7 +19,14 @@ public class UIButton : MonoBehaviour
     public bool isEnabled
     {
         get { return enabled && mIsEnabled; }
-        set { if (mIsEnabled == value) return; mIsEnabled = value; Show(); }
+        set
+        {
+            if (mIsEnabled == value) return;
+            mIsEnabled = value;
+            Collider c = GetComponent<Collider>();
+            if (c != null) c.enabled = value;
+            Show();
+        }
     }
 
     void Show()

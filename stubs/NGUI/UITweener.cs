@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UITweener, TweenAlpha, TweenScale and TweenPosition: once enabled, plays from..to, then disables itself.
+// Stand-in for NGUI's UITweener, TweenAlpha, TweenScale and TweenPosition: once enabled, plays from..to, then disables itself;
+// enabled again after it finished, it plays back to its start, and forward the time after.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -6,10 +7,10 @@ public abstract class UITweener : MonoBehaviour
     public float delay = 0f;
     public float duration = 1f;
     public bool ignoreTimeScale = true;
-    float mFactor, mWait;
-    bool mStarted;
+    float mFactor, mWait, mDirection = 1f;
+    bool mStarted, mFinished;
 
-    protected virtual void OnEnable() { if (mFactor >= 1f) { mFactor = 0f; mStarted = false; } }
+    protected virtual void OnEnable() { if (mFinished) { mFinished = false; mDirection = -mDirection; mStarted = false; } }
     protected void OnDisable() { mStarted = false; }
     protected void Start() { DoUpdate(); }
     protected void Update() { DoUpdate(); }
@@ -19,12 +20,12 @@ public abstract class UITweener : MonoBehaviour
         float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
         if (!mStarted) { mStarted = true; mWait = delay; delta = 0f; }
         if (mWait > 0f) { mWait -= delta; return; }
-        mFactor += duration <= 0f ? 1f : delta / duration;
-        if (mFactor >= 1f) { mFactor = 1f; Sample(1f); enabled = false; }
+        mFactor += mDirection * (duration <= 0f ? 1f : delta / duration);
+        if (mDirection > 0f ? mFactor >= 1f : mFactor <= 0f) { mFactor = Mathf.Clamp01(mFactor); Sample(mFactor); mFinished = true; enabled = false; }
         else Sample(mFactor);
     }
 
-    public void ResetToBeginning() { mStarted = false; mFactor = 0f; Sample(0f); }
+    public void ResetToBeginning() { mStarted = false; mFinished = false; mDirection = 1f; mFactor = 0f; Sample(0f); }
 
     public void Sample(float factor) { OnUpdate(Mathf.Clamp01(factor)); }
 

@@ -84,14 +84,10 @@ namespace UnityEngine
             FlushDestroys();
             if (_pendingScene != null)
             {
-                if (_pendingOp != null && !_pendingOp.allowSceneActivation) _pendingOp.progress = 0.9f;
-                else
-                {
-                    string name = _pendingScene; var op = _pendingOp;
-                    _pendingScene = null; _pendingOp = null;
-                    DoLoad(name);
-                    if (op != null) { op.progress = 1f; op.isDone = true; }
-                }
+                string name = _pendingScene; var op = _pendingOp;
+                _pendingScene = null; _pendingOp = null;
+                DoLoad(name);
+                if (op != null) { op.progress = 1f; op.isDone = true; }
             }
             Input.EndFrame();
         }
@@ -106,6 +102,12 @@ namespace UnityEngine
         public static void Touch(float x, float y, TouchPhase phase) { Input.AddTouch(x, y, phase); }
         public static void Mouse(bool down, float x, float y) { Input.AddMouse(down, x, y); }
         public static void Key(KeyCode key) { Input.AddKey(key); }
+
+        // The app goes to the background, as when the start's input ends: OnApplicationPause(true) to the scene's running components.
+        public static void Pause()
+        {
+            foreach (var mb in Behaviours()) if (mb._enabledState && mb._started) Send(mb, "OnApplicationPause", true);
+        }
 
         public static void DrawGizmos()
         {

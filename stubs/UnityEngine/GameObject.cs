@@ -56,24 +56,23 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             var l = new List<T>();
-            Collect(l, includeInactive, true, true);
+            Collect(l, includeInactive, true);
             return l.Count > 0 ? l[0] : default(T);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(l, includeInactive, false, true); return l.ToArray(); }
-        internal void Collect<T>(List<T> into, bool includeInactive, bool firstOnly, bool deep)
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { var l = new List<T>(); Collect(l, includeInactive, false); return l.ToArray(); }
+        internal void Collect<T>(List<T> into, bool includeInactive, bool firstOnly)
         {
-            if (!includeInactive && !activeInHierarchy && deep) return;
             foreach (var c in _components)
                 if (!c._destroyed && c is T)
                 {
                     into.Add((T)(object)c);
-                    if (firstOnly && deep) return;
+                    if (firstOnly) return;
                 }
-            if (!deep) return;
             foreach (var ch in _transform._children.ToArray())
             {
-                ch._gameObject.Collect(into, includeInactive, firstOnly, true);
+                if (!includeInactive && !ch._gameObject.activeInHierarchy) continue;
+                ch._gameObject.Collect(into, includeInactive, firstOnly);
                 if (firstOnly && into.Count > 0) return;
             }
         }

@@ -16,18 +16,14 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public static class Input
     {
         static readonly List<Touch> _nextTouches = new List<Touch>();
-        static readonly Dictionary<int, Vector2> _lastTouch = new Dictionary<int, Vector2>();
         static readonly HashSet<KeyCode> _nextKeys = new HashSet<KeyCode>(), _down = new HashSet<KeyCode>();
         static Touch[] _touches = new Touch[0];
         static bool _nextDown, _nextUp, _mouseDown, _mouseUp;
@@ -44,10 +40,7 @@ namespace UnityEngine
         {
             int id = _nextTouches.Count;
             var pos = new Vector2(x, y);
-            Vector2 last;
-            var delta = phase != TouchPhase.Began && _lastTouch.TryGetValue(id, out last) ? pos - last : Vector2.zero;
-            _lastTouch[id] = pos;
-            _nextTouches.Add(new Touch { fingerId = id, position = pos, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = Time.unscaledDeltaTime });
+            _nextTouches.Add(new Touch { position = pos, phase = phase, deltaTime = Time.unscaledDeltaTime });
             if (id != 0) return;
             _nextMouse = pos;
             if (phase == TouchPhase.Began) _nextDown = true;
@@ -78,7 +71,7 @@ namespace UnityEngine
         }
         internal static void ResetAll()
         {
-            _nextTouches.Clear(); _lastTouch.Clear(); _nextKeys.Clear(); _down.Clear();
+            _nextTouches.Clear(); _nextKeys.Clear(); _down.Clear();
             _touches = new Touch[0];
             _nextDown = _nextUp = _mouseDown = _mouseUp = false;
             _nextMouse = Vector3.zero; mousePosition = Vector3.zero;

@@ -44,28 +44,24 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         readonly string _name;
-        internal AnimatorStateInfo(string name, float t) { _name = name; normalizedTime = t; }
-        public float normalizedTime { get; private set; }
+        internal AnimatorStateInfo(string name) { _name = name; }
         public bool IsName(string name) { return _name == name || (_name != null && name.EndsWith("." + _name)); }
     }
 
     public class Animator : Behaviour
     {
-        public float speed = 1f;
         [NonSerialized] string _state = "";
-        [NonSerialized] double _since;
 
         public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
         public void Play(string stateName, int layer, float normalizedTime) { Enter(stateName, "play", !float.IsNegativeInfinity(normalizedTime)); }
         public void CrossFade(string stateName, float transitionDuration) { Enter(stateName, "crossfade", false); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(_state, (float)((Time._time - _since) * speed)); }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(_state); }
 
         // Replaying the state already playing does nothing unless a time is given, as in Unity.
         void Enter(string state, string how, bool restart)
         {
             if (state == _state && !restart) return;
             _state = state;
-            _since = Time._time;
             Engine.Say("[anim] " + Path + " " + how + " " + state);
         }
     }
