@@ -8,7 +8,7 @@ public class UIButton : MonoBehaviour
 
     UISprite sprite { get { return GetComponent<UISprite>(); } }
 
-    // The normal state shows normalSprite; while enabled the target sprite's current name is the normal one.
+    // The normal state shows normalSprite; while enabled its sprite's current name is the normal one.
     public string normalSprite
     {
         get { UISprite s = sprite; return (s != null && isEnabled && !string.IsNullOrEmpty(s.spriteName)) ? s.spriteName : mNormalSprite; }

@@ -17,7 +17,6 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position { get; set; }
-        public float deltaTime { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -40,7 +39,7 @@ namespace UnityEngine
         {
             int id = _nextTouches.Count;
             var pos = new Vector2(x, y);
-            _nextTouches.Add(new Touch { position = pos, phase = phase, deltaTime = Time.unscaledDeltaTime });
+            _nextTouches.Add(new Touch { position = pos, phase = phase });
             if (id != 0) return;
             _nextMouse = pos;
             if (phase == TouchPhase.Began) _nextDown = true;
