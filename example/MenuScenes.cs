@@ -113,7 +113,7 @@ public static class MenuScenes
         move._SmoothTime = 0.5f;
         move._inertiaSpeed = 0.3f;
         var bounds = Kit.Box(U + "MapBounds", new Vector3(-25f, 0f, 0f), new Vector3(68f, 10f, 1f));
-        var gizmos = Kit.Add<ShowBoxColliderBOunds>(U + "levelMap");
+        var gizmos = Kit.Add<ShowBoxColliderBounds>(U + "levelMap");
         gizmos.T_wired_F_whole_Cube = true;
         gizmos._boxesToDebug.Add(map.transform);
         gizmos._boxesToDebug.Add(bounds.transform);

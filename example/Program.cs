@@ -150,9 +150,9 @@ public static class Host
         if (v is string s) return s;
         if (v is IDictionary d)
             return "{" + string.Join(", ", d.Keys.Cast<object>().Select(k => k + ": " + Text(d[k]))) + "}";
+        if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
         if (v is IEnumerable list) return "[" + string.Join(", ", list.Cast<object>().Select(Text)) + "]";
         if (v is float x) return x.ToString("0.###", Inv);
-        if (v is UnityEngine.Object o) return o == null ? "null" : o.name;
         var named = v.GetType().GetFields().FirstOrDefault(f => f.FieldType == typeof(string) && f.Name.EndsWith("Name"));
         return named != null ? (string)named.GetValue(v) : Convert.ToString(v, Inv);
     }

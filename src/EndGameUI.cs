@@ -274,14 +274,14 @@ public class EndGameUI : MonoBehaviour
         }
     }
       
-       while  (_angeloAnimatorUI == null)
+       if  (_angeloAnimatorUI == null)
         {
             _informationContainer = GameObject.Find("InformationContainer");
-            _angeloAnimatorUI = GameObject.Find("EndLevelUI/WinnerAngelo/" + _informationContainer.GetComponent<PersonalisationInformation>()._playerSelectedPath + "(Clone)" + "/" + _informationContainer.GetComponent<PersonalisationInformation>()._playerSelectedPath + "_rig").GetComponentInChildren<Animator>();
+            try { _angeloAnimatorUI = GameObject.Find("EndLevelUI/WinnerAngelo/" + _informationContainer.GetComponent<PersonalisationInformation>()._playerSelectedPath + "(Clone)" + "/" + _informationContainer.GetComponent<PersonalisationInformation>()._playerSelectedPath + "_rig").GetComponentInChildren<Animator>(); } catch { }
 
         }
 
-        _angeloAnimatorUI.transform.localPosition = Vector3.zero;
+        if (_angeloAnimatorUI != null) _angeloAnimatorUI.transform.localPosition = Vector3.zero;
 
         if (async != null)
         {
@@ -706,25 +706,25 @@ public class EndGameUI : MonoBehaviour
 
                 switch (Achievement._cupcakesCount)
                 {
-                    case 1:
+                    case >= 1 and < 100:
                         SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
                         break;
-                    case 100:
+                    case >= 100 and < 1000:
                         SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
                         break;
-                    case 1000:
+                    case >= 1000 and < 5000:
                         SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach1000Cupcakes);
                         break;
-                    case 5000:
+                    case >= 5000 and < 10000:
                         SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach1000Cupcakes);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach5000Cupcakes);
                         break;
-                    case 10000:
+                    case >= 10000:
                         SaveManager.singleton.AchievmentNotification(Achievement._achFirstCupcake);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach100Cupcakes);
                         SaveManager.singleton.AchievmentNotification(Achievement._ach1000Cupcakes);
@@ -1191,8 +1191,8 @@ public class EndGameUI : MonoBehaviour
             didOnce = true;
             StartCoroutine(MoreCupcakes());
             SaveManager.singleton._giftParLevelCollected[_informationContainer.transform.GetComponent<PersonalisationInformation>()._levelID] = true;
-            SaveManager.singleton.SaveGame();
             SaveManager.singleton._totalCupcakes += 100;
+            SaveManager.singleton.SaveGame();
             _nextLevelButton.transform.DOScale(1, 0.25f).SetDelay(0.3f).SetEase(Ease.OutSine);
             _giftCM.transform.DOScale(0, 0.25f).SetEase(Ease.InOutSine);
             GameObject _prefab = Instantiate(_cupcakesSpent, Vector3.zero, Quaternion.identity) as GameObject;
@@ -1261,7 +1261,7 @@ public class EndGameUI : MonoBehaviour
                 Destroy(_loosePopUpPub.GetComponentInChildren<ParticleSystem>());
                 SaveManager.singleton._videoEndLevel = 0;
                 SaveManager.singleton._videoEndLevelInter30 = 0;
-                SaveManager.singleton._videoEndLevelInter30 = 0;
+                SaveManager.singleton._videoStartLevelInter30 = 0;
                 SaveManager.singleton._videoStartLevel = 0;
                 Debug.Log("GET REWARD");
                 break;
@@ -1335,7 +1335,7 @@ public class EndGameUI : MonoBehaviour
                 Destroy(_winPopUpPub.GetComponentInChildren<ParticleSystem>());
                 SaveManager.singleton._videoEndLevel = 0;
                 SaveManager.singleton._videoEndLevelInter30 = 0;
-                SaveManager.singleton._videoEndLevelInter30 = 0;
+                SaveManager.singleton._videoStartLevelInter30 = 0;
                 SaveManager.singleton._videoStartLevel = 0;
                 Debug.Log("GET REWARD");
                 break;
@@ -1362,6 +1362,7 @@ public class EndGameUI : MonoBehaviour
             _scoreCupcakesLabel.text = string.Empty + R.get.main.totalCupcake;
             SaveManager.singleton._totalCupcakes += _cupcakesCollected;
             SaveManager.singleton._minutesPourAd = DateTime.Now;
+            SaveManager.singleton.SaveGame();
         }
     }
 

@@ -193,7 +193,7 @@ public class InstantiateCarousselTricks : MonoBehaviour
 				
 			}
 		for (var i = 0; i < _listTricks.Count; ++i) {
-			var _indexTest = System.Array.IndexOf(_tricksChar, GameObject.Find(_listTricks[i]._trickName ));
+			var _indexTest = System.Array.IndexOf(_tricksChar, GameObject.Find("PanelTricks/TricksContainer/" + _listTricks[i]._trickName ));
 			
 			_tricksSelector[_indexTest].GetComponent<UISprite>().alpha = 0;
 			if (_listTricks[i]._trickUnlocked)
@@ -235,8 +235,8 @@ public class InstantiateCarousselTricks : MonoBehaviour
 		
 		if(Input.GetMouseButtonDown(0))
 		{
-			StopCoroutine(SlideOrSelect());
-			StartCoroutine(SlideOrSelect());
+			StopCoroutine("SlideOrSelect");
+			StartCoroutine("SlideOrSelect");
 		}
 		
 		if (Input.GetMouseButtonUp (0)) {
@@ -415,7 +415,7 @@ public class InstantiateCarousselTricks : MonoBehaviour
 		
 		yield return new WaitForSeconds(.65f);
 		
-		_labels[_elementToUnlockViaAd].GetComponent<UILabel>().text = _allElements._listOfTricks[indexVal]._trickName;
+		_labels[_elementToUnlockViaAd].GetComponent<UILabel>().text = Lang.Get(_allElements._listOfTricks[indexVal]._trickName);
 		ChooseCharacter(_allElements._listOfTricks[indexVal]._trickName);
 		_objectVenteID = -2;
 	}
@@ -463,7 +463,7 @@ public class InstantiateCarousselTricks : MonoBehaviour
 			if(_infoSelected._enableFXSounds)
 				_source.PlayOneShot(_sonSelection);
 			
-			var index = System.Array.IndexOf(_tricksChar, GameObject.Find(_colName));
+			var index = System.Array.IndexOf(_tricksChar, GameObject.Find("PanelTricks/TricksContainer/" + _colName));
 			if(_listTricks[index]._trickUnlocked)
 			{
 				if(_tricksSelector[index].GetComponent<UISprite>().alpha == 0)

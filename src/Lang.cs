@@ -464,7 +464,7 @@ public static class Lang
 		de.Add("TracyHelmet", "Beckys Helm");
 		de.Add("ForThor", "Hammerzeit");
 		de.Add("Hermes", "Götterbote");
-		de.Add("AlonzoHelmet", "Angelos Helm");
+		de.Add("AlonzoHelmet", "Alonzos Helm");
 		de.Add("AngeloHelmet", "Angelos Helm");
 		de.Add("LookAtMyHorse", "Ponyhof");
 		de.Add("Winter", "Bibbermütze");
@@ -672,7 +672,7 @@ public static class Lang
 		fr.Add("LAND", "PLAQUER");
 		fr.Add("Tuto1", "appuie sur");
 		fr.Add("Tuto2", "maintiens enfoncé");
-		fr.Add("Tuto3", "maintiens enfoncé");
+		fr.Add("Tuto3", "pour sauter plus haut!");
 		fr.Add("Tuto4", "après un saut appuie sur");
 		fr.Add("Tuto5", "juste avant de toucher le sol pour\n\n\n GAGNE UN BONUS DE SCORE!");
 		fr.Add("Tuto6", "après un saut appuie sur");
@@ -688,7 +688,7 @@ public static class Lang
 		de.Add("Tuto3", "um höher zu springen!");
 		de.Add("Tuto4", "nach einem Sprung");
 		de.Add("Tuto5", "kurz vor der Landung, um Extrapunkte zu bekommen");
-		de.Add("Tuto6", "azur richtigen Zeit, um über das Geländer zu rutschen");
+		de.Add("Tuto6", "nach einem Sprung");
 		de.Add("Tuto7", "zur richtigen Zeit, um über das Geländer zu rutschen");
 
 		es.Add("GRIND", "GRIND");

@@ -30,9 +30,11 @@ public class LoadScenes : MonoBehaviour
             if (!string.IsNullOrEmpty(www.error))
             {
                 Debug.LogError("Download of " + sceneAssetBundle + " failed: " + www.error);
+                www.Dispose();
                 yield break;
             }
             _loadedBundles[sceneAssetBundle] = www.assetBundle;
+            www.Dispose();
         }
         SaveManager.singleton._progressBar = 100;
         Application.LoadLevel(sceneName);

@@ -124,6 +124,7 @@ public class LogosApparition : MonoBehaviour
 
     public void StartLevel()
     {
+        if (_loadedOnce) return;
         SaveManager.singleton._doneOneGameAfterStart = false;
         if (SaveManager.singleton._neverHavePlayedGame || SaveManager.singleton._levelObjectifs["M1N1"][0])
         {

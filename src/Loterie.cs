@@ -668,7 +668,7 @@ public class Loterie : MonoBehaviour
 
             if (_doneLolaTutoInThisScene == true)
             {
-                AnalyticsData._versSceneDepuisLotoTuto = "LevelSelectio";
+                AnalyticsData._versSceneDepuisLotoTuto = "LevelSelection";
                 GetComponent<CustomTracking>().LoterieTuto();
             }
 
@@ -972,6 +972,7 @@ public class Loterie : MonoBehaviour
     void DestroyModel2()
     {
         modelGain2.SetActive(false);
+        Destroy(modelGain2);
     }
 
     void EndClosePopup()
@@ -1008,7 +1009,7 @@ public class Loterie : MonoBehaviour
                 ClosePopupVideoRewarded();
                 SaveManager.singleton._videoEndLevel = 0;
                 SaveManager.singleton._videoEndLevelInter30 = 0;
-                SaveManager.singleton._videoEndLevelInter30 = 0;
+                SaveManager.singleton._videoStartLevelInter30 = 0;
                 SaveManager.singleton._videoStartLevel = 0;
                 break;
             case UnityEngine.Advertisements.ShowResult.Skipped:

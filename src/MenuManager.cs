@@ -89,6 +89,7 @@ public class MenuManager : MonoBehaviour {
 	public GameObject _obj2GO;
 	public GameObject _obj3GO;
 	public string _typeObject = string.Empty;
+	private int _indexObj = 0;
 	
 	UILabel _timeHeartsLabel;
 	UILabel _countHeartsLabel;
@@ -421,6 +422,7 @@ public class MenuManager : MonoBehaviour {
 		if(_obj2GO.GetComponent<ObjGetXItem>() !=null)
 		{
 			_typeObject = _obj2GO.GetComponent<ObjGetXItem>()._itemType;
+			_indexObj = 1;
 			_objCountTotal.GetComponent<UILabel>().text = " / "+_obj2GO.GetComponent<ObjGetXItem>().items.Count;
 			_countObjMax = _obj2GO.GetComponent<ObjGetXItem>().items.Count;
 		}
@@ -428,6 +430,7 @@ public class MenuManager : MonoBehaviour {
 		if(_obj3GO.GetComponent<ObjGetXItem>() !=null)
 		{
 			_typeObject = _obj3GO.GetComponent<ObjGetXItem>()._itemType;
+			_indexObj = 2;
 			_objCountTotal.GetComponent<UILabel>().text = " / "+_obj3GO.GetComponent<ObjGetXItem>().items.Count;
 			_countObjMax = _obj3GO.GetComponent<ObjGetXItem>().items.Count;
 		}
@@ -437,7 +440,7 @@ public class MenuManager : MonoBehaviour {
 		_objCount.transform.localScale = new Vector3(0,0,0);
 		_objCountTotal.transform.localScale = new Vector3(0,0,0);
 		
-		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
+		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][_indexObj]==false)
 		{
 			if(_typeObject=="Piles")
 			{
@@ -499,7 +502,7 @@ public class MenuManager : MonoBehaviour {
 	{
 		//add +1 to count
 		
-		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
+		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][_indexObj]==false)
 		{
 			_countObj++;
 			
@@ -547,7 +550,7 @@ public class MenuManager : MonoBehaviour {
 		R.get.player.StartLevel();
 		
 		//show collectable only if it's enabled globaly and locally the objectif is not completed
-		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
+		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][_indexObj]==false)
 		{
 			_assetToCollect.transform.DOScale(1,.15f).SetEase(Ease.InBack).SetDelay(.25f);
 			_objCount.transform.DOScale(1,.15f).SetEase(Ease.InBack).SetDelay(.25f);
@@ -828,7 +831,7 @@ public class MenuManager : MonoBehaviour {
 		
 		//Update score special object if exist
 		
-		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
+		if(_typeObject!=string.Empty && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][_indexObj]==false)
 		{
 			_objCount.GetComponent<UILabel>().text = string.Empty+_countObj;
 		}
@@ -862,21 +865,21 @@ public class MenuManager : MonoBehaviour {
 			UpdateTimerLevel();
 		}
 		
-		if(R.get.objManager.objectives[0].completed && _flashedOnce==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
+		if(R.get.objManager.objectives[0].completed && (_flashedOnce & 1)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
 		{
-			_flashedOnce++;
+			_flashedOnce |= 1;
 			GameObject particlesCopy = GameObject.Instantiate(_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 		}
 			
-		if(R.get.objManager.objectives[1].completed && _flashedOnce==1 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][1]==false)
+		if(R.get.objManager.objectives[1].completed && (_flashedOnce & 2)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][1]==false)
 		{
-			_flashedOnce++;
+			_flashedOnce |= 2;
 			GameObject particlesCopy = GameObject.Instantiate(_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 		}
 		
-		if(R.get.objManager.objectives[2].completed && _flashedOnce==2 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][2]==false)
+		if(R.get.objManager.objectives[2].completed && (_flashedOnce & 4)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][2]==false)
 		{
-			_flashedOnce++;
+			_flashedOnce |= 4;
 			GameObject particlesCopy = GameObject.Instantiate(_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 		}
 		

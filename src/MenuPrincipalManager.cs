@@ -469,6 +469,10 @@ public class MenuPrincipalManager : MonoBehaviour {
 			_closeButtonLimitsTween.enabled = true;
 
 			StopAllCoroutines ();
+			_starMenu1.SetActive (false);
+			_starMenu2.SetActive (false);
+			_starMenu3.SetActive (false);
+			_bestLevelScore.text = "0";
 			_lastButtonID = _ButtonClicked.GetComponent<ButtonIdentifier> ()._levelID;
             _informationContainerGameObject._levelID = _ButtonClicked.GetComponent<ButtonIdentifier>()._buttonLevelID;
 
@@ -591,6 +595,7 @@ public class MenuPrincipalManager : MonoBehaviour {
             _buttonPopupVideo.transform.DOScale(1, 0.35f).SetEase(Ease.OutBack).SetDelay(0.6f);
             DOTween.ToAlpha(() => _buttonPopupVideo.color, x => _buttonPopupVideo.color = x, 1, 0.25f).SetDelay(0.6f).SetEase(Ease.OutSine);
 
+            _buttonPopupVideoClose.enabled = true;
             _buttonPopupVideoClose.transform.DOScale(1, 0.35f).SetEase(Ease.OutBack).SetDelay(0.6f);
             DOTween.ToAlpha(() => _buttonPopupVideoClose.color, x => _buttonPopupVideoClose.color = x, 1, 0.25f).SetDelay(0.6f).SetEase(Ease.OutSine);
             _blackBackgroundLoterie.transform.GetComponent<UIButton>().enabled = true;
@@ -687,7 +692,7 @@ public class MenuPrincipalManager : MonoBehaviour {
                 }
             }
 
-            else if( _informationContainerGameObject._levelID >= 31 && !_askedForLoadingOnce2 )
+            else if( _informationContainerGameObject._levelID >= 31 && !_askedForLoadingOnce )
             {
                 if(SaveManager.singleton._askedToDownloadM4M5Once)
                 {
@@ -1052,7 +1057,7 @@ public class MenuPrincipalManager : MonoBehaviour {
             Debug.Log("The ad was successfully shown.");
             SaveManager.singleton._videoEndLevel = 0;
             SaveManager.singleton._videoEndLevelInter30 = 0;
-            SaveManager.singleton._videoEndLevelInter30 = 0;
+            SaveManager.singleton._videoStartLevelInter30 = 0;
             SaveManager.singleton._videoStartLevel = 0;
 
             CallbackVideo();                

@@ -60,7 +60,7 @@ public class MoveObjectByTouch : MonoBehaviour
                     if (Physics.SphereCast(Touchray, 0.3f, out _hit))
                     {
                         _GOcenter = _MapOfLevels.transform.position;
-                        _touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                        _touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
                         _offset = _touchPosition - _GOcenter;
                         _draggingMode = true;
                     }
@@ -73,7 +73,7 @@ public class MoveObjectByTouch : MonoBehaviour
                     {
 
                         Vector3 lastPos = _newGOCenter;
-                        _touchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                        _touchPosition = Camera.main.ScreenToWorldPoint(touch.position);
 
 
                         _newGOCenter = _touchPosition - _offset;

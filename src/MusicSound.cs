@@ -38,105 +38,97 @@ public class MusicSound : MonoBehaviour
                     AudioClip clipMusic = Resources.Load("Musique/music_01") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_01";
+                    if (_musicName != null) _musicName.text = "Musique/music_01";
                     break;
                 case 2:
                     clipMusic = Resources.Load("Musique/music_02") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_02";
+                    if (_musicName != null) _musicName.text = "Musique/music_02";
                     break;
                 case 3:
                     clipMusic = Resources.Load("Musique/music_03") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_03";
+                    if (_musicName != null) _musicName.text = "Musique/music_03";
                     break;
                 case 4:
                     clipMusic = Resources.Load("Musique/music_04") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_04";
+                    if (_musicName != null) _musicName.text = "Musique/music_04";
                     break;
                 case 5:
                     clipMusic = Resources.Load("Musique/music_05") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_05";
+                    if (_musicName != null) _musicName.text = "Musique/music_05";
                     break;
                 case 6:
                     clipMusic = Resources.Load("Musique/music_06") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_06";
+                    if (_musicName != null) _musicName.text = "Musique/music_06";
                     break;
                 case 7:
                     clipMusic = Resources.Load("Musique/music_07") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_07";
+                    if (_musicName != null) _musicName.text = "Musique/music_07";
                     break;
                 case 8:
                     clipMusic = Resources.Load("Musique/music_08") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
-                    _source.Play(44100);
 
-                    while (_musicName == null)
+                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
                     {
                         _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
                     }
 
-                    _musicName.text = "Musique/music_08";
+                    if (_musicName != null) _musicName.text = "Musique/music_08";
                     break;
             }
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 //this Scripts show analytically, wether you have selected wire frame or solid cube
 [ExecuteInEditMode]
-public class ShowBoxColliderBOunds : MonoBehaviour {
+public class ShowBoxColliderBounds : MonoBehaviour {
 
 	[Header("Gizmo type ---------------------")]
 	[Tooltip ("True for wired debug and false for whole cube mesh debug")]

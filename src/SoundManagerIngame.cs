@@ -204,12 +204,10 @@ public class SoundManagerIngame : MonoBehaviour
                     case 1:
                         _sourceGrind.clip = _grindLoop1;
                         _sourceGrind.Play();
-                        _sourceGrind.Play(44100);
                         break;
                     case 2:
                         _sourceGrind.clip = _grindLoop2;
                         _sourceGrind.Play();
-                        _sourceGrind.Play(44100);
                         break;
                 }
             }
@@ -239,7 +237,6 @@ public class SoundManagerIngame : MonoBehaviour
             {
                 _sourceGroundRolling.clip = _rollOnGround;
                 _sourceGroundRolling.Play();
-                _sourceGroundRolling.Play(44100);
             }
         }
     }
@@ -264,7 +261,6 @@ public class SoundManagerIngame : MonoBehaviour
 
                     _sourceGroundRolling.clip = _rollOnAir;
                     _sourceGroundRolling.Play();
-                    _sourceGroundRolling.Play(44100);
                 }
             }
             else
@@ -324,7 +320,6 @@ public class SoundManagerIngame : MonoBehaviour
             {
                 _sourceUpdateScore.clip = _comboUpToScore;
                 _sourceUpdateScore.Play();
-                _sourceUpdateScore.Play(44100);
             }
         }
     }

@@ -181,6 +181,7 @@ public class LevelAndMapTests : Play
             s._personalHighScoreOftheLevel[1] = 710;
             s._personalTimeOftheLevel[1] = 16;
             s._totalCupcakes = 5;
+            s._maxLevelUnlocked = 2;
         });
         Do("call MenuPrincipalManager.LevelSelected " + Map01);
         Assert.Equal("City 1", Text("ExtraScreen/LevelName/Label"));
@@ -199,9 +200,15 @@ public class LevelAndMapTests : Play
         Assert.False(Active("ObjetivesOfLevel/Star3"));
         Assert.Equal("0", Text("BestTime/Label"));
         Assert.True(Get<MoveObjectByTouch>("UI Root/levelMap").enabled);
-        Run("call MenuPrincipalManager.LevelSelected UI Root/levelMap/Level02", "wait 1");
+        // Another level selected within the half second of the close: its own stars and best score, not the last level's.
+        Run("call MenuPrincipalManager.LevelSelected " + Map01, "call MenuPrincipalManager.ClosePopUpScreen", "wait 0.2",
+            "call MenuPrincipalManager.LevelSelected UI Root/levelMap/Level02", "wait 0.6");
+        Assert.Equal("City 2", Text("ExtraScreen/LevelName/Label"));
+        Assert.False(Active("ObjetivesOfLevel/Star3"));
+        Assert.Equal("0", Text("BestScore/Label"));
+        Run("call MenuPrincipalManager.ClosePopUpScreen", "wait 0.6", "call MenuPrincipalManager.LevelSelected UI Root/levelMap/Level03", "wait 1");
         Assert.Equal(Vector3.one, Scale("PopAchatNonPremium/ADPanel"));
-        Assert.Equal("City 1", Text("ExtraScreen/LevelName/Label"));
+        Assert.Equal("City 2", Text("ExtraScreen/LevelName/Label"));
         NoErrors();
     }
 
@@ -248,6 +255,12 @@ public class LevelAndMapTests : Play
         Assert.Equal("2", Text("CollectableObjectif/Count"));
         Assert.Equal("0:16", Text("HUD/LabelTimer"));
         Assert.StartsWith("Musique/music_0", Text("UI Root/MusicLabel"));
+        NoErrors();
+        // A level without the music label, and with the end screen's character not placed yet: music, and no frame fails.
+        Level(() => { Host.Find("UI Root/MusicLabel").name = "NoLabel"; Get<PersonalisationInformation>("InformationContainer")._doneOnceInGame = true; });
+        Run(Begin);
+        Run(Pushes);
+        Assert.True(Said("play music_0"));
         NoErrors();
     }
 

@@ -175,10 +175,10 @@ public class LotoShopServiceTests : Play
         NoErrors();
     }
 
-    [Fact] // Sign-in, the level's score sent to its leaderboard at the end, an achievement at its milestone, both boards shown.
+    [Fact] // Sign-in, the level's score sent to its leaderboard at the end, an achievement when its milestone is passed, both boards shown.
     public void Job16_LeaderboardsAndAchievements()
     {
-        Go("LevelSelection", s => { s._maxLevelUnlocked = 4; s._modeAutoPush = true; Achievement._cupcakesCount = 96; });
+        Go("LevelSelection", s => { s._maxLevelUnlocked = 4; s._modeAutoPush = true; Achievement._cupcakesCount = 98; });
         Assert.True(Social.localUser.authenticated);
         Run("call MenuPrincipalManager.LevelSelected Level04", "call MenuPrincipalManager.PlayLevel", "wait 4");
         Assert.Equal("M1N4", Scene);
@@ -276,6 +276,7 @@ public class LotoShopServiceTests : Play
         Assert.True(Get<Transform>("MenuButtons/Loto/Rays").localEulerAngles.z > 70f);
         var stand = Get<Transform>("UI Root/AngeloStand");
         Assert.Contains(Engine.Objects(), g => g.name == "Angelo(Clone)" && g.transform.position == stand.position);
+        Assert.Equal("InstantiateAnim._angelo = Angelo", Do("get InstantiateAnim._angelo"));
         Run("load M1N4", "wait 1", "touch 100 300 Began");
         Assert.Equal("Left", Get<DebugTouchScreen>("Level/DebugTouchScreen")._partstring);
         Do("wait 0.2");

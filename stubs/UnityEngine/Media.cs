@@ -21,7 +21,6 @@ namespace UnityEngine
             _playing = true; _paused = false; _current = clip;
             Tell("play " + clip.name + (loop ? " (loop)" : ""));
         }
-        public void Play(ulong delay) { Play(); }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

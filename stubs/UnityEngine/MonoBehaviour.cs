@@ -1,6 +1,7 @@
 // Stand-in for Unity's MonoBehaviour, coroutines and yield instructions (UnityEngine): not the engine, just enough for the scripts to run.
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,6 +12,15 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCo(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCo(this, c => c._root == routine); }
         public void StopAllCoroutines() { Engine.StopCo(this, c => true); }
+        // By the method's name, as Unity does: StopCoroutine(name) stops only those that StartCoroutine(name) started.
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var co = Engine.StartCo(this, (IEnumerator)m.Invoke(this, null));
+            if (co != null) co._method = methodName;
+            return co;
+        }
+        public void StopCoroutine(string methodName) { Engine.StopCo(this, c => c._method == methodName); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
@@ -39,6 +49,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour _owner;
         internal IEnumerator _root;
+        internal string _method;
         internal readonly List<IEnumerator> _stack = new List<IEnumerator>();
         internal object _wait;
         internal double _until = -1;
