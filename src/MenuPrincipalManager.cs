@@ -93,7 +93,6 @@ public class MenuPrincipalManager : MonoBehaviour {
     int i = 1;
 
     bool _askedForLoadingOnce;
-    bool _askedForLoadingOnce2;
     Purchaser _purchaser;
 
     [Space (10)]

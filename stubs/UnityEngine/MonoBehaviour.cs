@@ -1,7 +1,6 @@
 // Stand-in for Unity's MonoBehaviour, coroutines and yield instructions (UnityEngine): not the engine, just enough for the scripts to run.
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -15,7 +14,7 @@ namespace UnityEngine
         // By the method's name, as Unity does: StopCoroutine(name) stops only those that StartCoroutine(name) started.
         public Coroutine StartCoroutine(string methodName)
         {
-            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            var m = Engine.FindMethod(GetType(), methodName);
             var co = Engine.StartCo(this, (IEnumerator)m.Invoke(this, null));
             if (co != null) co._method = methodName;
             return co;
