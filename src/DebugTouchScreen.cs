@@ -37,12 +37,12 @@ public class DebugTouchScreen : MonoBehaviour
 
     void OnGUI()
     {
-        int height = Screen.width;
-        int width = Screen.height;
+        int width = Screen.width;
+        int height = Screen.height;
         GUIStyle style = new GUIStyle();
-        Rect rect = new Rect(0f, 0f, height, (width * 2 / 100));
+        Rect rect = new Rect(0f, 0f, width, (height * 2 / 100));
         style.alignment = TextAnchor.UpperLeft;
-        style.fontSize = width * 2 / 50;
+        style.fontSize = height * 2 / 50;
         style.normal.textColor = new Color(0.0F, 0.0F, 0.5F, 1.0f);
         string text = string.Format("Input" + _partstring);
         GUI.Label(rect, text, style);
