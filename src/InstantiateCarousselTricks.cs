@@ -193,9 +193,9 @@ public class InstantiateCarousselTricks : MonoBehaviour
 				
 			}
 		for (var i = 0; i < _listTricks.Count; ++i) {
-			var _indexTest = System.Array.IndexOf(_tricksChar, GameObject.Find("PanelTricks/TricksContainer/" + _listTricks[i]._trickName ));
+			var _index = System.Array.IndexOf(_tricksChar, GameObject.Find("PanelTricks/TricksContainer/" + _listTricks[i]._trickName ));
 			
-			_tricksSelector[_indexTest].GetComponent<UISprite>().alpha = 0;
+			_tricksSelector[_index].GetComponent<UISprite>().alpha = 0;
 			if (_listTricks[i]._trickUnlocked)
 			{
 				_tricksSelector[i].GetComponent<UISprite>().alpha = 1;
@@ -262,11 +262,11 @@ public class InstantiateCarousselTricks : MonoBehaviour
 					if(hit.collider.name == "ButtonUnlockItem")
 					{
 						Debug.Log(hit.collider.transform.name);
-						var name = System.Array.IndexOf(_cadenas, hit.collider.transform.parent.gameObject);
-						if(_listTricks[name]._itemPrice != 0)
+						var index = System.Array.IndexOf(_cadenas, hit.collider.transform.parent.gameObject);
+						if(_listTricks[index]._itemPrice != 0)
 						{
-							Debug.Log("OBJECT: "+name);
-							_elementToUnlockViaAd = name;
+							Debug.Log("OBJECT: "+index);
+							_elementToUnlockViaAd = index;
 							ShowRewardedAd();
 						}
 					}
@@ -295,16 +295,16 @@ public class InstantiateCarousselTricks : MonoBehaviour
 			{
 				try
 				{
-					float minuteIndex = 29 - (float)System.DateTime.Now.Subtract(SaveManager.singleton._minutesPourAdTricks).Minutes;
-					int seconds = 59 - (int)System.DateTime.Now.Subtract(SaveManager.singleton._minutesPourAdTricks).Seconds;
+					float minutesLeft = 29 - System.DateTime.Now.Subtract(SaveManager.singleton._minutesPourAdTricks).Minutes;
+					int seconds = 59 - System.DateTime.Now.Subtract(SaveManager.singleton._minutesPourAdTricks).Seconds;
 					
-					string adding = "";
-					if(seconds.ToString().Length < 2)adding = "0";
-					adding = adding+seconds.ToString();
+					string strSeconds = "";
+					if(seconds.ToString().Length < 2)strSeconds = "0";
+					strSeconds = strSeconds+seconds.ToString();
 					
 					_cadenas[i].transform.FindChild("ButtonUnlockItem").GetComponent<UIButton>().isEnabled = false;
 					
-					_cadenas[i].transform.FindChild("ButtonUnlockItem").transform.FindChild("Label").GetComponent<UILabel>().text = ""+minuteIndex+":"+adding+ " "+ Lang.Get("untilNew");
+					_cadenas[i].transform.FindChild("ButtonUnlockItem").transform.FindChild("Label").GetComponent<UILabel>().text = ""+minutesLeft+":"+strSeconds+ " "+ Lang.Get("untilNew");
 					
 				}
 				catch{}
@@ -480,7 +480,7 @@ public class InstantiateCarousselTricks : MonoBehaviour
 					_infoSelected._listOfTricksSelected.Add(_listTricks[index]);
 					Debug.Log("ADDED"+_infoSelected._listOfTricksSelected.Count);
 					
-					var _tricks = (ParticleSystem)Instantiate(_playerSelected,(_tricksChar[index].transform.position+_decalageParticleSystem), _tricksChar[index].transform.rotation);
+					var _particles = (ParticleSystem)Instantiate(_playerSelected,(_tricksChar[index].transform.position+_decalageParticleSystem), _tricksChar[index].transform.rotation);
 					for (var i = 0; i < _tricksChar.Length; ++i) 
 					{
 						_tricksChar[i].GetComponentInChildren<Animator>().Play("skate");
