@@ -260,10 +260,6 @@ public class EndGameUI : MonoBehaviour
     void Update()
     {
 
-        bool once = false;
-        if (!once)
-        {
-        once = true;
         try
         {
             _angeloAnimatorUI = GameObject.Find("EndLevelUI/WinnerAngelo/" + _informationContainer.GetComponent<PersonalisationInformation>()._playerSelectedPath + "(Clone)" + "/" + _informationContainer.GetComponent<PersonalisationInformation>()._playerSelectedPath + "_rig").GetComponentInChildren<Animator>();
@@ -272,7 +268,6 @@ public class EndGameUI : MonoBehaviour
         {
 
         }
-    }
       
        if  (_angeloAnimatorUI == null)
         {
@@ -539,8 +534,7 @@ public class EndGameUI : MonoBehaviour
     {
 
         SaveManager.singleton._doneOneGameAfterStart = true;
-        MusicSound musicS = GameObject.Find("InformationContainer").GetComponent<MusicSound>();
-        musicS.GetComponent<MusicSound>()._source.Pause();
+        GameObject.Find("InformationContainer").GetComponent<MusicSound>()._source.Pause();
 
         _objCount.transform.DOScale(0, 0.25f).SetEase(Ease.InBack);
         _objCountTotal.transform.DOScale(0, 0.25f).SetEase(Ease.InBack);

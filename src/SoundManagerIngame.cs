@@ -248,10 +248,9 @@ public class SoundManagerIngame : MonoBehaviour
         {
             if (R.get.player.speedHorizontal > 1)
             {
-                AudioClip _spareOnAir = _rollOnAir;
-                _sourceGroundRolling.clip = _spareOnAir;
+                _sourceGroundRolling.clip = _rollOnAir;
 
-                if (_spareOnAir)
+                if (_rollOnAir)
                 {
                     _sourceGroundRolling.Stop();
                 }
