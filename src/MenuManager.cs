@@ -60,7 +60,7 @@ public class MenuManager : MonoBehaviour {
 	private UISprite buttonPlay;
 	
 	public ParticleSystem _flashParticles;
-	private int _flashedOnce = 0;
+	private int _flashedObjectives = 0;
 
     public ParticleSystem _particleComboGood;
     public ParticleSystem _particleComboPerfect;
@@ -865,21 +865,21 @@ public class MenuManager : MonoBehaviour {
 			UpdateTimerLevel();
 		}
 		
-		if(R.get.objManager.objectives[0].completed && (_flashedOnce & 1)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
+		if(R.get.objManager.objectives[0].completed && (_flashedObjectives & 1)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][0]==false)
 		{
-			_flashedOnce |= 1;
+			_flashedObjectives |= 1;
 			GameObject particlesCopy = GameObject.Instantiate(_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 		}
 			
-		if(R.get.objManager.objectives[1].completed && (_flashedOnce & 2)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][1]==false)
+		if(R.get.objManager.objectives[1].completed && (_flashedObjectives & 2)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][1]==false)
 		{
-			_flashedOnce |= 2;
+			_flashedObjectives |= 2;
 			GameObject particlesCopy = GameObject.Instantiate(_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 		}
 		
-		if(R.get.objManager.objectives[2].completed && (_flashedOnce & 4)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][2]==false)
+		if(R.get.objManager.objectives[2].completed && (_flashedObjectives & 4)==0 && SaveManager.singleton._levelObjectifs[Application.loadedLevelName][2]==false)
 		{
-			_flashedOnce |= 4;
+			_flashedObjectives |= 4;
 			GameObject particlesCopy = GameObject.Instantiate(_particlePrefabFlash, _flashParticles.transform.position, _flashParticles.transform.rotation) as GameObject;
 		}
 		
