@@ -39,99 +39,69 @@ public class MusicSound : MonoBehaviour
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_01";
+                    ShowMusicName("Musique/music_01");
                     break;
                 case 2:
                     clipMusic = Resources.Load("Musique/music_02") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_02";
+                    ShowMusicName("Musique/music_02");
                     break;
                 case 3:
                     clipMusic = Resources.Load("Musique/music_03") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_03";
+                    ShowMusicName("Musique/music_03");
                     break;
                 case 4:
                     clipMusic = Resources.Load("Musique/music_04") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_04";
+                    ShowMusicName("Musique/music_04");
                     break;
                 case 5:
                     clipMusic = Resources.Load("Musique/music_05") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_05";
+                    ShowMusicName("Musique/music_05");
                     break;
                 case 6:
                     clipMusic = Resources.Load("Musique/music_06") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_06";
+                    ShowMusicName("Musique/music_06");
                     break;
                 case 7:
                     clipMusic = Resources.Load("Musique/music_07") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_07";
+                    ShowMusicName("Musique/music_07");
                     break;
                 case 8:
                     clipMusic = Resources.Load("Musique/music_08") as AudioClip;
                     _source.clip = clipMusic;
                     _source.Play();
 
-                    if (_musicName == null && GameObject.Find("UI Root/MusicLabel") != null)
-                    {
-                        _musicName = GameObject.Find("UI Root/MusicLabel").GetComponent<UILabel>();
-                    }
-
-                    if (_musicName != null) _musicName.text = "Musique/music_08";
+                    ShowMusicName("Musique/music_08");
                     break;
             }
         }
+    }
+
+    void ShowMusicName(string music)
+    {
+        if (_musicName == null)
+        {
+            GameObject label = GameObject.Find("UI Root/MusicLabel");
+            if (label != null) _musicName = label.GetComponent<UILabel>();
+        }
+        if (_musicName != null) _musicName.text = music;
     }
 
     public void PlaySound()
